@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Diagnostics;
+using ApplicationBase.Models;
+
+namespace ApplicationBase
+{
+    public static class Helpers
+    {
+        public static void OpenWebPage(string url)
+        {
+            if (string.IsNullOrWhiteSpace(url)) return;
+
+            var sInfo = new ProcessStartInfo(url)
+            {
+                UseShellExecute = true,
+            };
+            Process.Start(sInfo);
+
+        }
+    }
+}

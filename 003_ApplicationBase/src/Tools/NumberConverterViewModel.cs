@@ -1,0 +1,130 @@
+using System;
+using System.Globalization;
+using System.Windows;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
+
+namespace ApplicationBase.Tools
+{
+  public class NotificationMessage(string notification)
+  {
+    public string Notification => notification;
+  }
+
+  public partial class NumberConverterViewModel : ObservableObject
+  {
+    private bool _typing; // prevents loops
+
+    [ObservableProperty]
+    private string? _statusMessage;
+    
+    [ObservableProperty]
+    private string? _decimalValue;
+
+    [ObservableProperty]
+    private string? _binaryValue;
+
+    [ObservableProperty]
+    private string? _hexDecimalValue;
+
+    [RelayCommand]
+    private void CopyDecimal()
+    {
+      WeakReferenceMessenger.Default.Send(new NotificationMessage("decimal"), "CopyToClipBoard");
+    }
+
+    [RelayCommand]
+    private void CopyBinary()
+    {
+      WeakReferenceMessenger.Default.Send(new NotificationMessage("binary"), "CopyToClipBoard");
+    }
+
+    [RelayCommand]
+    private void CopyHexadecimal()
+    {
+      WeakReferenceMessenger.Default.Send(new NotificationMessage("hexadecimal"), "CopyToClipBoard");
+    }
+    private void ConvertFromDecimal(string? decimalVal)
+    {
+      try
+      {
+        if (string.IsNullOrWhiteSpace(decimalVal)) return;
+        StatusMessage = "Converting from Decimal";
+        long biggie = long.Parse(decimalVal);
+
+        string bin = Convert.ToString(biggie, 2);
+        string hex = Convert.ToString(biggie, 16).ToUpper();
+
+        HexDecimalValue = hex;
+        BinaryValue = bin;
+      }
+      catch (Exception ex)
+      {
+        StatusMessage = "Error converting Decimal value: " + ex.Message;
+      }
+    }
+    
+    private void ConvertFromBinary(string? binaryValue)
+    {
+      try
+      {
+        if (string.IsNullOrWhiteSpace(binaryValue)) return;
+
+        StatusMessage = "Converting from Binary";
+        long biggie = Convert.ToInt64(binaryValue, 2);
+        string hex = Convert.ToString(biggie, 16).ToUpper();
+
+        DecimalValue = biggie.ToString(CultureInfo.InvariantCulture);
+        HexDecimalValue = hex;
+      }
+      catch (Exception ex)
+      {
+        StatusMessage = "Error converting Binary value: " + ex.Message;
+      }
+    }
+
+    private void ConvertFromHexDecimal(string? hexValue)
+    {
+      try
+      {
+        if (string.IsNullOrWhiteSpace(hexValue)) return;
+
+        StatusMessage = "Converting from Hex";
+        long biggie = Convert.ToInt64(hexValue, 16);
+        string bin = Convert.ToString(biggie, 2);
+
+        BinaryValue = bin;
+        DecimalValue = biggie.ToString(CultureInfo.InvariantCulture);
+      }
+      catch (Exception ex)
+      {
+        StatusMessage = "Error converting Hex value: " + ex.Message;
+      }
+    }
+
+    partial void OnDecimalValueChanged(string? value)
+    {
+      if (_typing) return;
+      _typing = true;
+      ConvertFromDecimal(value);
+      _typing = false;
+    }
+
+    partial void OnBinaryValueChanged(string? value)
+    {
+      if (_typing) return;
+      _typing = true;
+      ConvertFromBinary(value);
+      _typing = false;
+    }
+
+    partial void OnHexDecimalValueChanged(string? value)
+    {
+      if (_typing) return;
+      _typing = true;
+      ConvertFromHexDecimal(value);
+      _typing = false;
+    }
+  }
+}

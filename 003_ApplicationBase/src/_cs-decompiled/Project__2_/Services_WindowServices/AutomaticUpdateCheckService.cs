@@ -1,0 +1,100 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace ApplicationBase.Services;
+
+public static class AutomaticUpdateCheckService
+{
+	private static readonly TimeSpan CheckInterval = TimeSpan.FromHours(24.0);
+
+	private static readonly TimeSpan SettleDelay = TimeSpan.FromSeconds(5.0);
+
+	private static bool _alreadyRanThisSession;
+
+	public static event Action<ShellUpdateCheckResult>? UpdateStaged;
+
+	public static bool IsEnabled(string? productKey)
+	{
+		if (string.IsNullOrEmpty(productKey))
+		{
+			return false;
+		}
+		return ProductService.LoadAppSettings(productKey).CheckForUpdateAutomatically;
+	}
+
+	public static void SetEnabled(string? productKey, bool enabled)
+	{
+		if (!string.IsNullOrEmpty(productKey))
+		{
+			Models.ProductUserSettingData productUserSettingData = ProductService.LoadAppSettings(productKey);
+			productUserSettingData.CheckForUpdateAutomatically = enabled;
+			ProductService.SaveAppSettings(productUserSettingData, productKey);
+		}
+	}
+
+	public static void RunStartupCheck()
+	{
+		if (!_alreadyRanThisSession)
+		{
+			_alreadyRanThisSession = true;
+			_ = runStartupCheckAsync();
+		}
+	}
+
+	private static async Task runStartupCheckAsync()
+	{
+		try
+		{
+			string productKey = QuadeTiaApplication.Current.ProductInfo.ProductKey;
+			if (string.IsNullOrEmpty(productKey))
+			{
+				return;
+			}
+			if (QuadeTiaApplication.Current is not IShellUpdateService shellUpdateService)
+			{
+				return;
+			}
+			Models.ProductUserSettingData settings = ProductService.LoadAppSettings(productKey);
+			bool isFirstRun = !settings.FirstRunTimeStamp.HasValue;
+			settings.FirstRunTimeStamp ??= DateTime.Now;
+			settings.LastRunTimeStamp = DateTime.Now;
+			if (isFirstRun)
+			{
+				settings.LastTimeCheckedUpdateAutomatically = DateTime.Now;
+			}
+			ProductService.SaveAppSettings(settings, productKey);
+			if (isFirstRun || !settings.CheckForUpdateAutomatically)
+			{
+				return;
+			}
+			if (DateTime.Now - settings.LastTimeCheckedUpdateAutomatically < CheckInterval)
+			{
+				return;
+			}
+			await Task.Delay(SettleDelay).ConfigureAwait(continueOnCapturedContext: false);
+			ShellUpdateCheckResult result = await shellUpdateService.CheckForUpdateAsync(CancellationToken.None).ConfigureAwait(continueOnCapturedContext: false);
+			Models.ShellUpdateOutcome outcome = result.Outcome;
+			if (outcome == default(Models.ShellUpdateOutcome) || outcome == Models.ShellUpdateOutcome.CheckFailed)
+			{
+				return;
+			}
+			Models.ProductUserSettingData latestSettings = ProductService.LoadAppSettings(productKey);
+			latestSettings.LastTimeCheckedUpdateAutomatically = DateTime.Now;
+			ProductService.SaveAppSettings(latestSettings, productKey);
+			if (result.Outcome != Models.ShellUpdateOutcome.UpdateAvailable)
+			{
+				return;
+			}
+			System.Windows.Application? application = System.Windows.Application.Current;
+			if (application == null)
+			{
+				return;
+			}
+			await application.Dispatcher.InvokeAsync(() => UpdateStaged?.Invoke(result));
+		}
+		catch
+		{
+		}
+	}
+}
