@@ -1,0 +1,12 @@
+using System.Xml.Serialization;
+
+namespace QuadeTia.Explorer8051.Domain.BOs.Entities;
+
+public class SBit
+{
+    [XmlAttribute]
+    public string Address { get; set; }
+
+    [XmlAttribute]
+    public string Name { get; set; }
+}
