@@ -111,3 +111,10 @@ public sealed class BaseTypeRequiredAttribute([NotNull] Type baseType) : Attribu
 /// </summary>
 [AttributeUsage(AttributeTargets.Method)]
 public sealed class PureAttribute : Attribute { }
+
+/// <summary>
+/// Indicates that the value of the marked element can never be <c>null</c>.
+/// </summary>
+[AttributeUsage(AttributeTargets.Method | AttributeTargets.Parameter | AttributeTargets.Property |
+                AttributeTargets.Delegate | AttributeTargets.Field | AttributeTargets.Event)]
+public sealed class NotNullAttribute : Attribute { }

@@ -21,7 +21,7 @@ public static class FileMenuService
     /// </summary>
     public static void NewProject()
     {
-        var assemblyLocation = QuadeTiaApplication.Current.AssemblyInfo.AssemblyLocation;
+        var assemblyLocation = Environment.ProcessPath;
 
         try
         {
@@ -93,7 +93,7 @@ public static class FileMenuService
         }
 
         // Ok, Let's run a new instance of product with the path of the selected file
-        var assemblyLocation = QuadeTiaApplication.Current.AssemblyInfo.AssemblyLocation;
+        var assemblyLocation = Environment.ProcessPath;
         try
         {
             Process.Start(assemblyLocation, $"\"{filePath}\"");

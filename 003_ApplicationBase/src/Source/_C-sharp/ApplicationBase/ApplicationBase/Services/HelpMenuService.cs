@@ -90,7 +90,7 @@ public static class HelpMenuService
                     "Update Available",
                     "Install and restart", "Not now");
 
-                if (answer == ShellDialogResult.Yes)
+                if (answer == CustomMessageBoxResult.True)
                     await updateService.ApplyDownloadedUpdateAndRestartAsync();
                 break;
 

@@ -1,0 +1,10 @@
+namespace ApplicationBase.Models;
+
+public enum FileOperationType
+{
+    None,
+    Loading,
+    Loaded,
+    Saving,
+    Saved
+}

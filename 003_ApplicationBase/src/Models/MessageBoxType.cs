@@ -1,0 +1,10 @@
+namespace ApplicationBase.Models;
+
+public enum MessageBoxType
+{
+    Information,
+    Error,
+    ConfirmationWithYesNo,
+    QuestionWithYesNo,
+    CustomQAWithYesNoCancel
+}
