@@ -19,7 +19,9 @@ public class ProductSettingsTests : IDisposable
 
     public void Dispose()
     {
-        Directory.Delete(ProductService.GetProductDataFolderPath(_productKey), true);
+        var productFolderPath = ProductService.GetProductDataFolderPath(_productKey);
+        File.Delete(productFolderPath + "\\AppSettings.json");
+        Directory.Delete(productFolderPath, true);
     }
 
     [Fact]

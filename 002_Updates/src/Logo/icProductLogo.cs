@@ -1,5 +1,4 @@
 using ApplicationBase;
-using ApplicationBase.Utils;
 using System.Windows;
 using System.Windows.Controls;
 
