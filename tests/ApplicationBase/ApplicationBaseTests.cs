@@ -12,7 +12,7 @@ public class ApplicationBaseTests
     [InlineData(@"C:\work\blink.hex", FileOperationType.Saved, "Saved blink - 8051 Disassembler 1.0.0")]
     [InlineData(@"C:\work\blink.hex", FileOperationType.None, " blink - 8051 Disassembler 1.0.0")]
     [InlineData(null, FileOperationType.None, "8051 Disassembler 1.0.0")]
-    public void MiscService_TitlesTheWindowWithTheFileAndTheOperation(string filePath, FileOperationType operationType, string expected)
+    public void MiscService_TitlesTheWindowWithTheFileAndTheOperation(string? filePath, FileOperationType operationType, string expected)
     {
         Assert.Equal(expected, MiscService.GetWindowTitle(filePath?.Replace('\\', Path.DirectorySeparatorChar), "8051 Disassembler 1.0.0", operationType));
     }
@@ -46,7 +46,7 @@ public class ApplicationBaseTests
     [InlineData("12x", null, null, "Error converting Decimal value")]
     [InlineData(null, "102", null, "Error converting Binary value")]
     [InlineData(null, null, "G1", "Error converting Hex value")]
-    public void NumberConverterViewModel_ShowsAnErrorLineOnBadInput(string decimalValue, string binaryValue, string hexValue, string expected)
+    public void NumberConverterViewModel_ShowsAnErrorLineOnBadInput(string? decimalValue, string? binaryValue, string? hexValue, string expected)
     {
         var viewModel = new NumberConverterViewModel();
 

@@ -42,7 +42,8 @@ public class DisassemblyServiceTests
 
         Assert.Equal("LCALL", service.GetInstruction(0x12).Mnemonic);
         Assert.Null(service.GetInstruction(0xA5));
-        Assert.Equal([0x75, 0x81, 0x5F], service.GetInstructionAt(SampleMemory, 0x30, out var bytes) == null ? null : bytes);
+        Assert.NotNull(service.GetInstructionAt(SampleMemory, 0x30, out var bytes));
+        Assert.Equal([0x75, 0x81, 0x5F], bytes);
         Assert.Null(service.GetInstructionAt(Memory(0, 0x12, 0x00), 0, out _));
     }
 
