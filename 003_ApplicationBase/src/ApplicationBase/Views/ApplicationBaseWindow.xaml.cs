@@ -97,7 +97,7 @@ namespace ApplicationBase.Views
          {
             return;
          }
-         if (!_projectViewModel.IsProjectEmpty || _projectViewModel.IsThisProjectLoadedFromAFile)
+         if (_projectViewModel != null && (!_projectViewModel.IsProjectEmpty || _projectViewModel.IsThisProjectLoadedFromAFile))
          {
             // Ask the user to save the project
             switch (CustomMessageBox.QuestionWithCustomAnswer("Do you want to Save the Project?", _productInfo.ProductName, "Save", "Don't Save"))
@@ -248,11 +248,11 @@ namespace ApplicationBase.Views
       {
          if (ApplicationMenu.IsDropDownOpen)
          {
-            var isEmpty = _projectViewModel.IsProjectEmpty;
+            var isEmpty = _projectViewModel?.IsProjectEmpty ?? true;
             menuSave.IsEnabled = !isEmpty;
             menuSaveAs.IsEnabled = !isEmpty;
             menuClose.IsEnabled = !isEmpty;
-            menuSaveAs.Visibility = _projectViewModel.IsThisProjectLoadedFromAFile ? Visibility.Visible : Visibility.Collapsed;
+            menuSaveAs.Visibility = _projectViewModel?.IsThisProjectLoadedFromAFile == true ? Visibility.Visible : Visibility.Collapsed;
          }
       }
 
@@ -287,7 +287,7 @@ namespace ApplicationBase.Views
       /// <param name="e"></param>
       private void btnOpen_Click(object sender, RoutedEventArgs e)
       {
-         _loadedAppComponent.OpenProject();
+         _loadedAppComponent?.OpenProject();
       }
 
       /// <summary>
