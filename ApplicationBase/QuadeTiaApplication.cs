@@ -8,7 +8,7 @@ namespace ApplicationBase
 {
     public abstract class QuadeTiaApplication : Application
     {
-        private IApplicationBaseWindow _mainApplicationBaseWindowWindow;
+        private IApplicationBaseWindow _mainApplicationBaseWindow;
         private static LightAssemblyInfo _assemblyInfo;
         private readonly DateTime _startTime;
 
@@ -37,8 +37,8 @@ namespace ApplicationBase
                 fileToOpen = e.Args[0];
             }
 
-            _mainApplicationBaseWindowWindow = GetStartupWindow(fileToOpen);
-            _mainApplicationBaseWindowWindow.ShowWindow();
+            _mainApplicationBaseWindow = GetStartupWindow(fileToOpen);
+            _mainApplicationBaseWindow.ShowWindow();
         }
 
         public string LoadedAppComponentName { get; set; }
