@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using ApplicationBase.Models;
 
 namespace ApplicationBase.Services;
 
@@ -27,7 +28,7 @@ public static class AutomaticUpdateCheckService
 	{
 		if (!string.IsNullOrEmpty(productKey))
 		{
-			Models.ProductUserSettingData productUserSettingData = ProductService.LoadAppSettings(productKey);
+			ProductUserSettingData productUserSettingData = ProductService.LoadAppSettings(productKey);
 			productUserSettingData.CheckForUpdateAutomatically = enabled;
 			ProductService.SaveAppSettings(productUserSettingData, productKey);
 		}
@@ -55,7 +56,7 @@ public static class AutomaticUpdateCheckService
 			{
 				return;
 			}
-			Models.ProductUserSettingData settings = ProductService.LoadAppSettings(productKey);
+			ProductUserSettingData settings = ProductService.LoadAppSettings(productKey);
 			bool isFirstRun = !settings.FirstRunTimeStamp.HasValue;
 			settings.FirstRunTimeStamp ??= DateTime.Now;
 			settings.LastRunTimeStamp = DateTime.Now;
@@ -74,15 +75,14 @@ public static class AutomaticUpdateCheckService
 			}
 			await Task.Delay(SettleDelay).ConfigureAwait(continueOnCapturedContext: false);
 			ShellUpdateCheckResult result = await shellUpdateService.CheckForUpdateAsync(CancellationToken.None).ConfigureAwait(continueOnCapturedContext: false);
-			Models.ShellUpdateOutcome outcome = result.Outcome;
-			if (outcome == default(Models.ShellUpdateOutcome) || outcome == Models.ShellUpdateOutcome.CheckFailed)
+			if (result.Outcome == default(ShellUpdateOutcome) || result.Outcome == ShellUpdateOutcome.CheckFailed)
 			{
 				return;
 			}
-			Models.ProductUserSettingData latestSettings = ProductService.LoadAppSettings(productKey);
+			ProductUserSettingData latestSettings = ProductService.LoadAppSettings(productKey);
 			latestSettings.LastTimeCheckedUpdateAutomatically = DateTime.Now;
 			ProductService.SaveAppSettings(latestSettings, productKey);
-			if (result.Outcome != Models.ShellUpdateOutcome.UpdateAvailable)
+			if (result.Outcome != ShellUpdateOutcome.UpdateAvailable)
 			{
 				return;
 			}
