@@ -49,12 +49,12 @@ namespace ApplicationBase
             {
                 if (_assemblyInfo == null)
                 {
-                    var ass = GetExecutingAssembly();
-                    var assemblyName = ass.GetName().Name;
+                    var assembly = GetExecutingAssembly();
+                    var assemblyName = assembly.GetName().Name;
 
                     _assemblyInfo = new LightAssemblyInfo
                     {
-                        AssemblyLocation = ass.Location,
+                        AssemblyLocation = assembly.Location,
                         AssemblyName = assemblyName
                     };
                 }
