@@ -51,10 +51,10 @@ namespace ApplicationBase.Tools
       {
         if (string.IsNullOrWhiteSpace(decimalVal)) return;
         StatusMessage = "Converting from Decimal";
-        long biggie = long.Parse(decimalVal);
+        long number = long.Parse(decimalVal);
 
-        string bin = Convert.ToString(biggie, 2);
-        string hex = Convert.ToString(biggie, 16).ToUpper();
+        string bin = Convert.ToString(number, 2);
+        string hex = Convert.ToString(number, 16).ToUpper();
 
         HexDecimalValue = hex;
         BinaryValue = bin;
@@ -72,10 +72,10 @@ namespace ApplicationBase.Tools
         if (string.IsNullOrWhiteSpace(binaryValue)) return;
 
         StatusMessage = "Converting from Binary";
-        long biggie = Convert.ToInt64(binaryValue, 2);
-        string hex = Convert.ToString(biggie, 16).ToUpper();
+        long number = Convert.ToInt64(binaryValue, 2);
+        string hex = Convert.ToString(number, 16).ToUpper();
 
-        DecimalValue = biggie.ToString(CultureInfo.InvariantCulture);
+        DecimalValue = number.ToString(CultureInfo.InvariantCulture);
         HexDecimalValue = hex;
       }
       catch (Exception ex)
@@ -91,11 +91,11 @@ namespace ApplicationBase.Tools
         if (string.IsNullOrWhiteSpace(hexValue)) return;
 
         StatusMessage = "Converting from Hex";
-        long biggie = Convert.ToInt64(hexValue, 16);
-        string bin = Convert.ToString(biggie, 2);
+        long number = Convert.ToInt64(hexValue, 16);
+        string bin = Convert.ToString(number, 2);
 
         BinaryValue = bin;
-        DecimalValue = biggie.ToString(CultureInfo.InvariantCulture);
+        DecimalValue = number.ToString(CultureInfo.InvariantCulture);
       }
       catch (Exception ex)
       {
