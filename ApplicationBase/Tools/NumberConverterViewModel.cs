@@ -53,11 +53,8 @@ namespace ApplicationBase.Tools
         StatusMessage = "Converting from Decimal";
         long number = long.Parse(decimalVal);
 
-        string bin = Convert.ToString(number, 2);
-        string hex = Convert.ToString(number, 16).ToUpper();
-
-        HexDecimalValue = hex;
-        BinaryValue = bin;
+        HexDecimalValue = Convert.ToString(number, 16).ToUpper();
+        BinaryValue = Convert.ToString(number, 2);
       }
       catch (Exception ex)
       {
@@ -73,10 +70,9 @@ namespace ApplicationBase.Tools
 
         StatusMessage = "Converting from Binary";
         long number = Convert.ToInt64(binaryValue, 2);
-        string hex = Convert.ToString(number, 16).ToUpper();
 
         DecimalValue = number.ToString(CultureInfo.InvariantCulture);
-        HexDecimalValue = hex;
+        HexDecimalValue = Convert.ToString(number, 16).ToUpper();
       }
       catch (Exception ex)
       {
@@ -92,9 +88,8 @@ namespace ApplicationBase.Tools
 
         StatusMessage = "Converting from Hex";
         long number = Convert.ToInt64(hexValue, 16);
-        string bin = Convert.ToString(number, 2);
 
-        BinaryValue = bin;
+        BinaryValue = Convert.ToString(number, 2);
         DecimalValue = number.ToString(CultureInfo.InvariantCulture);
       }
       catch (Exception ex)
