@@ -143,21 +143,21 @@ namespace ApplicationBase.ViewControls
         private void setupForYesNo(QuestionOrConfirm questionOrConfirm)
         {
             SystemSounds.Question.Play();
-            string resx;
+            string iconResourceKey;
 
             switch (questionOrConfirm)
             {
                 case QuestionOrConfirm.Question:
-                    resx = "msgIconQuestion";
+                    iconResourceKey = "msgIconQuestion";
                     break;
                 case QuestionOrConfirm.Confirm:
-                    resx = "msgIconAlert";
+                    iconResourceKey = "msgIconAlert";
                     break;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(questionOrConfirm), questionOrConfirm, null);
             }
 
-            img.Source = (ImageSource)Resources[resx];
+            img.Source = (ImageSource)Resources[iconResourceKey];
 
             btnYes.Content = "Yes";
             btnNo.Content = "No";
