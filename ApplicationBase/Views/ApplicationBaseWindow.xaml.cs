@@ -3,12 +3,10 @@ using System.ComponentModel;
 using System.IO;
 using System.Windows;
 using System.Windows.Input;
-using ApplicationBase;
 using ApplicationBase.Models;
 using ApplicationBase.Services;
 using ApplicationBase.Tools;
 using ApplicationBase.ViewControls;
-using ApplicationBase.Views;
 using Fluent;
 using FrameworkExtensions;
 
