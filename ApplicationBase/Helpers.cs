@@ -1,6 +1,4 @@
-using System.Windows;
 using System.Diagnostics;
-using ApplicationBase.Models;
 
 namespace ApplicationBase
 {

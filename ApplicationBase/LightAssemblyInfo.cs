@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Diagnostics;
 
 namespace ApplicationBase

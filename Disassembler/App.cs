@@ -5,11 +5,9 @@ using ApplicationBase.Views;
 using Disassembler.AppComponent.Views;
 using Disassembler.Updates;
 using System;
-using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows;
 using System.Windows.Controls;
 using Disassembler.Logo;
 

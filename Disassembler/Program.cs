@@ -1,4 +1,3 @@
-using ApplicationBase.Models;
 using Disassembler.Updates;
 using System;
 using Velopack;

@@ -1,5 +1,4 @@
 using System;
-using System.Windows;
 using ApplicationBase.Models;
 
 namespace ApplicationBase.ViewControls

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Controls;
 using ApplicationBase.Models;
 using CommunityToolkit.Mvvm.ComponentModel;
-using FrameworkExtensions;
 
 namespace ApplicationBase.ViewModels
 {

@@ -1,5 +1,3 @@
-using ApplicationBase;
-using System.Windows;
 using System.Windows.Controls;
 
 namespace Disassembler.Logo

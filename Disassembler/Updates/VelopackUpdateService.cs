@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Velopack;
-using Velopack.Locators;
 using Velopack.Sources;
 
 namespace Disassembler.Updates
