@@ -7,9 +7,9 @@ namespace ApplicationBase.Services;
 
 public static class AutomaticUpdateCheckService
 {
-	private static readonly TimeSpan CheckInterval = TimeSpan.FromHours(24.0);
+	private static readonly TimeSpan CheckInterval = TimeSpan.FromHours(24);
 
-	private static readonly TimeSpan SettleDelay = TimeSpan.FromSeconds(5.0);
+	private static readonly TimeSpan SettleDelay = TimeSpan.FromSeconds(5);
 
 	private static bool _alreadyRanThisSession;
 
@@ -73,8 +73,8 @@ public static class AutomaticUpdateCheckService
 			{
 				return;
 			}
-			await Task.Delay(SettleDelay).ConfigureAwait(continueOnCapturedContext: false);
-			ShellUpdateCheckResult result = await shellUpdateService.CheckForUpdateAsync(CancellationToken.None).ConfigureAwait(continueOnCapturedContext: false);
+			await Task.Delay(SettleDelay).ConfigureAwait(false);
+			ShellUpdateCheckResult result = await shellUpdateService.CheckForUpdateAsync(CancellationToken.None).ConfigureAwait(false);
 			if (result.Outcome == default(ShellUpdateOutcome) || result.Outcome == ShellUpdateOutcome.CheckFailed)
 			{
 				return;
