@@ -327,7 +327,7 @@ namespace ApplicationBase.Views
 
       private async void btnApplyUpdate_Click(object sender, RoutedEventArgs e)
       {
-         if (_stagedUpdate == null || !(QuadeTiaApplication.Current is IShellUpdateService service))
+         if (_stagedUpdate == null || QuadeTiaApplication.Current is not IShellUpdateService service)
          {
             return;
          }
