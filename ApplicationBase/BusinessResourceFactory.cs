@@ -28,12 +28,12 @@ namespace ApplicationBase
             ContactUsUrl = ReadUrlValue(theDoc, "ContactUsUrl");
             UpdateServiceUrl = ReadUrlValue(theDoc, "UpdateServiceUrl");
 
-            var rTable = new List<ProductResourceInfo>();
+            var productResources = new List<ProductResourceInfo>();
             var productPages = theDoc.SelectNodes("/Business/ProductPages/Product");
 
             if (productPages != null)
             {
-                rTable.AddRange(from XmlNode aNode in productPages where aNode?.Attributes != null select new ProductResourceInfo
+                productResources.AddRange(from XmlNode aNode in productPages where aNode?.Attributes != null select new ProductResourceInfo
                 {
                     ProductKey = aNode.Attributes?["productKey"]?.Value,
                     ProductName = aNode.Attributes?["productName"]?.Value,
@@ -57,7 +57,7 @@ namespace ApplicationBase
                 AppComponentDocUrls = [];
             }
 
-            ProductResourcesTable = rTable;
+            ProductResourcesTable = productResources;
         }
 
         private static string ReadUrlValue(XmlNode theDoc, string urlElementName)
