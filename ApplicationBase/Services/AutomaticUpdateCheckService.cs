@@ -28,9 +28,9 @@ public static class AutomaticUpdateCheckService
 	{
 		if (!string.IsNullOrEmpty(productKey))
 		{
-			ProductUserSettingData productUserSettingData = ProductService.LoadAppSettings(productKey);
-			productUserSettingData.CheckForUpdateAutomatically = enabled;
-			ProductService.SaveAppSettings(productUserSettingData, productKey);
+			ProductUserSettingData settings = ProductService.LoadAppSettings(productKey);
+			settings.CheckForUpdateAutomatically = enabled;
+			ProductService.SaveAppSettings(settings, productKey);
 		}
 	}
 
