@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows;
 using ApplicationBase.Models;
 
 namespace ApplicationBase.Services;
@@ -86,7 +87,7 @@ public static class AutomaticUpdateCheckService
 			{
 				return;
 			}
-			System.Windows.Application? application = System.Windows.Application.Current;
+			Application? application = Application.Current;
 			if (application == null)
 			{
 				return;
