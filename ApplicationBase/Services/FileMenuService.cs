@@ -21,11 +21,9 @@ public static class FileMenuService
     /// </summary>
     public static void NewProject()
     {
-        var assemblyLocation = Environment.ProcessPath;
-
         try
         {
-            Process.Start(assemblyLocation);
+            Process.Start(Environment.ProcessPath);
         }
         catch (Exception ex)
         {
@@ -93,10 +91,9 @@ public static class FileMenuService
         }
 
         // Ok, Let's run a new instance of product with the path of the selected file
-        var assemblyLocation = Environment.ProcessPath;
         try
         {
-            Process.Start(assemblyLocation, $"\"{filePath}\"");
+            Process.Start(Environment.ProcessPath, $"\"{filePath}\"");
         }
         catch (Exception ex)
         {

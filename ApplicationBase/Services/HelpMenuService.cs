@@ -23,11 +23,9 @@ public static class HelpMenuService
     /// </summary>
     public static void ShowAbout()
     {
-        var vm = new AboutViewModel();
-
         var dialog = new AboutWindow
         {
-            DataContext = vm,
+            DataContext = new AboutViewModel(),
             Owner = QuadeTiaApplication.Current.MainWindow
         };
         dialog.ShowDialog();
