@@ -50,12 +50,10 @@ namespace ApplicationBase
                 if (_assemblyInfo == null)
                 {
                     var assembly = GetExecutingAssembly();
-                    var assemblyName = assembly.GetName().Name;
-
                     _assemblyInfo = new LightAssemblyInfo
                     {
                         AssemblyLocation = assembly.Location,
-                        AssemblyName = assemblyName
+                        AssemblyName = assembly.GetName().Name
                     };
                 }
 
