@@ -8,11 +8,7 @@ namespace ApplicationBase
         {
             if (string.IsNullOrWhiteSpace(url)) return;
 
-            var sInfo = new ProcessStartInfo(url)
-            {
-                UseShellExecute = true,
-            };
-            Process.Start(sInfo);
+            Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
 
         }
     }

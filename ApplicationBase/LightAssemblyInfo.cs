@@ -15,8 +15,7 @@ namespace ApplicationBase
             {
                 if (_productVersion == null && AssemblyLocation != null)
                 {
-                    var fvi = FileVersionInfo.GetVersionInfo(AssemblyLocation);
-                    _productVersion = fvi.ProductVersion;
+                    _productVersion = FileVersionInfo.GetVersionInfo(AssemblyLocation).ProductVersion;
                 }
 
                 return _productVersion;
