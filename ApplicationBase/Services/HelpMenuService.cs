@@ -49,9 +49,7 @@ public static class HelpMenuService
     /// <returns>What the check found.</returns>
     public static async Task<ShellUpdateCheckResult> CheckForUpdateFromGuiAsync()
     {
-        var app = QuadeTiaApplication.Current;
-
-        if (app is not IShellUpdateService updateService)
+        if (QuadeTiaApplication.Current is not IShellUpdateService updateService)
         {
             CustomMessageBox.ShowInfo(UpdatesComeFromTheInstallerMessage, "Check for Update");
             return ShellUpdateCheckResult.InstallerManaged;

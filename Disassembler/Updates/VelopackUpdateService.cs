@@ -19,10 +19,9 @@ namespace Disassembler.Updates
         /// </summary>
         public VelopackUpdateService(string feedBaseUrl, string channel)
         {
-            var options = new UpdateOptions { ExplicitChannel = channel };
             _updateManager = new UpdateManager(
                 new SimpleWebSource(feedBaseUrl, null, 30),
-                options,
+                new UpdateOptions { ExplicitChannel = channel },
                 locator: null);
         }
 
