@@ -75,9 +75,7 @@ public static class FileMenuService
     }
     public static async Task OpenProject<T>(IApplicationBaseWindow baseWindow, IProjectModel senderProjectViewModel)
     {
-        var selectedFile = ShowOpenFileDialog(senderProjectViewModel.OpenFileDialogHeader, senderProjectViewModel.FileDialogFilter, 0);
-
-        string filePath = selectedFile.FilePath;
+        var filePath = ShowOpenFileDialog(senderProjectViewModel.OpenFileDialogHeader, senderProjectViewModel.FileDialogFilter, 0).FilePath;
         if (string.IsNullOrEmpty(filePath))
         {
             return;
@@ -145,12 +143,10 @@ public static class FileMenuService
         var productMetaInfo = QuadeTiaApplication.Current.ProductInfo;
         var appSettings = ProductService.LoadAppSettings(productMetaInfo.ProductKey);
 
-        var initialDirectory = appSettings.GetInitialDirectory();
-
         var ofd = new Microsoft.Win32.OpenFileDialog
         {
             Title = title,
-            InitialDirectory = initialDirectory,
+            InitialDirectory = appSettings.GetInitialDirectory(),
             Filter = filter + "|" + "All files (*.*)|*.*",
             FilterIndex = filterIndex
         };
@@ -169,13 +165,11 @@ public static class FileMenuService
         var productMetaInfo = QuadeTiaApplication.Current.ProductInfo;
         var appSettings = ProductService.LoadAppSettings(productMetaInfo.ProductKey);
 
-        var initialDirectory = appSettings.GetInitialDirectory();
-
         var sfd = new Microsoft.Win32.SaveFileDialog
         {
             FileName = senderProjectViewModel.ProblemStatement?.Trim() ?? "",
             Title = title,
-            InitialDirectory = initialDirectory,
+            InitialDirectory = appSettings.GetInitialDirectory(),
             Filter = filter + "|" + "All files (*.*)|*.*",
             DefaultExt = senderProjectViewModel.ProjectExtension,
             AddExtension = true,
