@@ -23,12 +23,11 @@ public static class HelpMenuService
     /// </summary>
     public static void ShowAbout()
     {
-        var dialog = new AboutWindow
+        new AboutWindow
         {
             DataContext = new AboutViewModel(),
             Owner = QuadeTiaApplication.Current.MainWindow
-        };
-        dialog.ShowDialog();
+        }.ShowDialog();
     }
 
     #endregion

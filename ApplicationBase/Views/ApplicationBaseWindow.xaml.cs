@@ -468,8 +468,7 @@ namespace ApplicationBase.Views
       /// <param name="e"></param>
       private void btnNumberConverter_Click(object sender, RoutedEventArgs e)
       {
-         var converter = new NumberConverter { Owner = this };
-         converter.Show();
+         new NumberConverter { Owner = this }.Show();
       }
 
       #endregion
