@@ -28,10 +28,10 @@ namespace ApplicationBase.ViewControls
         public MessageDialog()
         {
             InitializeComponent();
-            PreviewKeyDown += CustomMessageBox_PreviewKeyDown;
+            PreviewKeyDown += MessageDialog_PreviewKeyDown;
         }
 
-        private void CustomMessageBox_PreviewKeyDown(object sender, KeyEventArgs e)
+        private void MessageDialog_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Escape)
             {
@@ -173,7 +173,7 @@ namespace ApplicationBase.ViewControls
 
         private void Window_Unloaded(object sender, RoutedEventArgs e)
         {
-            PreviewKeyDown -= CustomMessageBox_PreviewKeyDown;
+            PreviewKeyDown -= MessageDialog_PreviewKeyDown;
 
             UnregisterName(nameof(img));
             UnregisterName(nameof(txtMsg));
