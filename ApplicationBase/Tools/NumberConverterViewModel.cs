@@ -13,7 +13,7 @@ namespace ApplicationBase.Tools
 
   public partial class NumberConverterViewModel : ObservableObject
   {
-    private bool _typing; // prevents loops
+    private bool _isConverting; // prevents loops
 
     [ObservableProperty]
     private string? _statusMessage;
@@ -99,26 +99,26 @@ namespace ApplicationBase.Tools
 
     partial void OnDecimalValueChanged(string? value)
     {
-      if (_typing) return;
-      _typing = true;
+      if (_isConverting) return;
+      _isConverting = true;
       ConvertFromDecimal(value);
-      _typing = false;
+      _isConverting = false;
     }
 
     partial void OnBinaryValueChanged(string? value)
     {
-      if (_typing) return;
-      _typing = true;
+      if (_isConverting) return;
+      _isConverting = true;
       ConvertFromBinary(value);
-      _typing = false;
+      _isConverting = false;
     }
 
     partial void OnHexDecimalValueChanged(string? value)
     {
-      if (_typing) return;
-      _typing = true;
+      if (_isConverting) return;
+      _isConverting = true;
       ConvertFromHexDecimal(value);
-      _typing = false;
+      _isConverting = false;
     }
   }
 }
